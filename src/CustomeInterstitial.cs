@@ -125,10 +125,10 @@ public class CustomeInterstitial : MonoBehaviour
 
 
 
-        // InterstitialPeriod
+        // Block window after a reward, then InterstitialPeriod
         if (CustomeBalance.instance)
         {
-            blockTimeBetweenRewardAndInterstitial = CustomeBalance.InterstitialPeriod;
+            blockTimeBetweenRewardAndInterstitial = CustomeBalance.blockTimeBetweenRewardAndInterstitial;
         }
         StartCoroutine(SetInterstitialPeriod());
     }

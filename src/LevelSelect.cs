@@ -111,6 +111,17 @@ public class LevelSelect : MonoBehaviour
 
     public void Play_EnergyCheck()
     {
+        // "Energy" holds the energy spent. Bought energy is never spent.
+        if (PlayerPrefsHelper.GetInt("EnergyBought", 0) == 1 || PlayerPrefsHelper.GetInt("Energy", 0) < maxEnergy)
+        {
+            if (PlayerPrefsHelper.GetInt("EnergyBought", 0) != 1)
+                PlayerPrefsHelper.SetInt("Energy", PlayerPrefsHelper.GetInt("Energy", 0) + 1);
+            ModePlayClick();
+        }
+        else
+        {
+            SoundPlayer.Instance.Play("menu_level_locked");
+        }
     }
 
     [ContextMenu("Reset_Levels")]

@@ -16,6 +16,7 @@ public class MenuAddEnergyButton : MonoBehaviour
         button = GetComponent<UITexture>();
         buttonCollider = GetComponent<BoxCollider>();
         color = Color.white;
+        Subscribe();
 
         // The button is checked once immediately, then polled every second, because the Ready
         // event alone does not hide it again.
@@ -54,6 +55,11 @@ public class MenuAddEnergyButton : MonoBehaviour
         AMEvents.Ad.RewardedVideo.Ready -= SetButtonActive;
         AMEvents.Ad.RewardedVideo.Closed -= onClosed;
         AMEvents.Ad.RewardedVideo.Success -= onSuccess;
+    }
+
+    void OnDestroy()
+    {
+        UnSubscribe();
     }
 
     void OnDisabled()

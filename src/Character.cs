@@ -1,0 +1,7 @@
+/// <summary>
+/// Who a character is.
+/// </summary>
+public class Character
+{
+    public enum Identification { Player }
+}

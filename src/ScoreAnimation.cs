@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows "+score" for each scored trick and replays its fade.
+/// </summary>
+public class ScoreAnimation : MonoBehaviour
+{
+    public static ScoreAnimation instance;
+
+    void OnEnable()
+    {
+        instance = this;
+        FREERUN_GAME.ScoreCheck += ShowScore;
+    }
+
+    void OnDisable()
+    {
+        instance = null;
+        FREERUN_GAME.ScoreCheck -= ShowScore;
+    }
+
+    void ShowScore(float score)
+    {
+        GetComponent<Text>().text = "+" + score;
+        GetComponent<TweenAlphaCanvas>().enabled = true;
+        GetComponent<TweenAlphaCanvas>().ResetToBeginning();
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The player's settings.
+/// </summary>
+public static class UserSettings
+{
+    public static float MusicVolume = 1f;
+}

@@ -1,0 +1,10 @@
+// Stand-in for NGUI's TweenScale: drives the object's localScale from `from` to `to`.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    protected override void OnUpdate(float value) { transform.localScale = Vector3.Lerp(from, to, value); }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine's Color32.
+namespace UnityEngine
+{
+    public struct Color32
+    {
+        public byte r, g, b, a;
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine's Debug: messages go to the console.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) { Console.WriteLine(message); }
+        public static void LogError(object message) { Console.WriteLine("ERROR: " + message); }
+    }
+}
