@@ -21,6 +21,9 @@ public abstract class GameTest
         AMEvents.Ad.loaded = true;
         Time.timeScale = 1;
         Scenes.Register();
+        // An empty scene for longer than the plugin's interstitial delay: no earlier ad counts.
+        Load("intro");
+        Wait(31);
     }
 
     protected string Log { get { return log.ToString(); } }
@@ -34,6 +37,21 @@ public abstract class GameTest
     protected static void Wait(float seconds) { Host.Step(seconds); }
 
     protected static GameObject Find(string name) { return Scenes.Objects[name]; }
+
+    /// <summary>Moves who (the player by default) onto the trigger and steps one frame, as the
+    /// example's touch command does.</summary>
+    protected static void Touch(string trigger, string who = null)
+    {
+        var mover = who == null ? GameObject.FindWithTag("Player") : Find(who);
+        mover.transform.position = Find(trigger).transform.position;
+        Wait(Host.FrameSeconds);
+    }
+
+    /// <summary>The ads policy's block window, started an hour ago.</summary>
+    protected static void BlockWindowOver()
+    {
+        PlayerPrefs.SetString("StartBlockTimeBetweenRewardAndInterstitial", DateTime.Now.AddHours(-1).ToString());
+    }
 
     /// <summary>A button press, as the example's click command sends it.</summary>
     protected static void Click(string name, string method)

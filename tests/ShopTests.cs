@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -6,12 +5,6 @@ using Xunit;
 public class ShopTests : GameTest
 {
     static void Offline() { Application.internetReachability = NetworkReachability.NotReachable; }
-
-    /// <summary>The ads policy's block window, started an hour ago.</summary>
-    static void BlockWindowOver()
-    {
-        PlayerPrefs.SetString("StartBlockTimeBetweenRewardAndInterstitial", DateTime.Now.AddHours(-1).ToString());
-    }
 
     [Fact]
     public void RefusedNoAdsPurchaseRunsBuyFail()
