@@ -32,6 +32,7 @@ public class AdsPolicyTests : GameTest
         Assert.DoesNotContain(Shown, Log);
 
         PlayerPrefs.DeleteKey("AMEvents.AdDisabled");
+        PlayerPrefs.SetString("StartBlockTimeBetweenRewardAndInterstitial", DateTime.Now.AddSeconds(-20).ToString());
         policy.Show();
         Assert.Contains(Shown, Log);
         Assert.Contains("[analytics] InterstitialRequest", Log);
