@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's Animator: named states with their StateMachineBehaviours, and
-// float parameters. No animation is played.
+// Stand-in for the Unity engine's Animator: named states with their StateMachineBehaviours. No
+// animation is played.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         Dictionary<string, List<StateMachineBehaviour>> states = new Dictionary<string, List<StateMachineBehaviour>>();
-        Dictionary<string, float> floats = new Dictionary<string, float>();
 
         /// <summary>Puts a behaviour on a state, as the animator controller asset does in Unity.</summary>
         public T AddStateMachineBehaviour<T>(string state) where T : StateMachineBehaviour, new()
@@ -18,9 +17,8 @@ namespace UnityEngine
             return behaviour;
         }
 
-        public void SetFloat(string name, float value) { floats[name] = value; }
-
-        public float GetFloat(string name) { return floats.TryGetValue(name, out var v) ? v : 0f; }
+        /// <summary>Parameters drive animations, and none play here.</summary>
+        public void SetFloat(string name, float value) { }
 
         /// <summary>Enters the state: each of its behaviours gets OnStateEnter.</summary>
         public void Play(string stateName)

@@ -8,11 +8,9 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public bool CompareTag(string value) { return go.CompareTag(value); }
-        public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
     }
 }

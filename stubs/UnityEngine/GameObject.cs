@@ -85,14 +85,6 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
-        internal GameObject Root() { return transform.parent == null ? this : transform.parent.gameObject.Root(); }
-
-        internal void KeepOnLoad()
-        {
-            keepOnLoad = true;
-            foreach (var child in transform.children) child.gameObject.KeepOnLoad();
-        }
-
         internal GameObject CopyTree(Transform parent, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(name, false) { tag = tag, active = active };

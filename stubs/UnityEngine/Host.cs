@@ -142,7 +142,7 @@ namespace UnityEngine
                 Debug.LogError("Scene '" + scene + "' couldn't be loaded: it is not registered.");
                 return;
             }
-            foreach (var root in objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToList()) Destroy(root);
+            foreach (var root in objects.Where(o => o.transform.parent == null).ToList()) Destroy(root);
             Application.loadedLevelName = scene;
             Console.WriteLine("[scene] " + scene);
             int first = objects.Count;

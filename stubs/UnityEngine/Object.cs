@@ -12,7 +12,6 @@ namespace UnityEngine
         int id = ++lastId;
         string objectName;
         internal bool destroyed;
-        internal bool keepOnLoad;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
@@ -35,12 +34,6 @@ namespace UnityEngine
         public override string ToString() { return name; }
 
         public static void Destroy(Object obj) { Host.Destroy(obj); }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            (target as Component)?.gameObject.Root().KeepOnLoad();
-            (target as GameObject)?.Root().KeepOnLoad();
-        }
 
         /// <summary>Copies the original's object with its children and its components' field
         /// values; references inside the copied tree point at the copies.</summary>

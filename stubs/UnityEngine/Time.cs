@@ -6,6 +6,5 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)Host.now; } }
     }
 }
