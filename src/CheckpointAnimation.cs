@@ -21,7 +21,8 @@ public class CheckpointAnimation : MonoBehaviour
 
     void ShowCheckpoint()
     {
-        GetComponent<TweenAlphaCanvas>().enabled = true;
-        GetComponent<TweenAlphaCanvas>().ResetToBeginning();
+        TweenAlphaCanvas fade = GetComponent<TweenAlphaCanvas>();
+        fade.enabled = true;
+        fade.ResetToBeginning();
     }
 }

@@ -23,7 +23,8 @@ public class ScoreAnimation : MonoBehaviour
     void ShowScore(float score)
     {
         GetComponent<Text>().text = "+" + score;
-        GetComponent<TweenAlphaCanvas>().enabled = true;
-        GetComponent<TweenAlphaCanvas>().ResetToBeginning();
+        TweenAlphaCanvas fade = GetComponent<TweenAlphaCanvas>();
+        fade.enabled = true;
+        fade.ResetToBeginning();
     }
 }

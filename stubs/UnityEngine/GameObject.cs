@@ -49,10 +49,10 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+            return components.OfType<T>().FirstOrDefault();
         }
 
-        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
+        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         public T GetComponentInChildren<T>()
         {
