@@ -1,5 +1,6 @@
 // The start: does the engine's part (scenes, frames, the player's input) for the game's scripts.
-// It loads the menu, then reads commands from standard input, one a line.
+// It starts the game (the start scene, then the menu), then reads commands from standard input,
+// one a line.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -13,9 +14,7 @@ public static class Program
 
     public static void Main()
     {
-        Scenes.Register();
-        Application.LoadLevel("menu");
-        Host.Settle();
+        Start();
         Console.WriteLine(Help);
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -37,6 +36,18 @@ public static class Program
                 Console.WriteLine("error: " + e.Message);
             }
         }
+    }
+
+    /// <summary>The game's launch: the start scene with the plugin's object, its first second (the
+    /// splash: the balance loads and the ads policy copies it), then the menu.</summary>
+    public static void Start()
+    {
+        Scenes.Register();
+        Application.LoadLevel("start");
+        Host.Settle();
+        Host.Step(1);
+        Application.LoadLevel("menu");
+        Host.Settle();
     }
 
     static void Run(string[] words)

@@ -21,6 +21,7 @@ public static class Scenes
         foreach (var scene in new[] { "game_Street", "game_Port", "game_Roof", "game_Const", "game_Train", "game_ragdoll" })
             Host.Register(scene, Story);
         Host.Register("intro", Objects.Clear);
+        Host.Register("start", Start);
     }
 
     static GameObject Make(string name, GameObject parent = null, bool active = true, string tag = null, float x = 0, float y = 0, float z = 0)
@@ -65,15 +66,21 @@ public static class Scenes
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
 
-    /// <summary>What every game scene holds: the plugin's object with the balance and the ads
-    /// policy, the shop, the sound and the music.</summary>
-    static void Common()
+    /// <summary>The game's first scene: the plugin's object with the balance and the ads policy,
+    /// kept across scene loads.</summary>
+    static void Start()
     {
         Objects.Clear();
         var manager = Make("CustomResourcesManager");
         Add<CustomResourcesManager>(manager);
         Add<CustomeBalance>(manager);
         Add<CustomeInterstitial>(manager);
+    }
+
+    /// <summary>What every game scene holds: the shop, the sound and the music.</summary>
+    static void Common()
+    {
+        Objects.Clear();
         Add<UnityIAPShop>(Make("UnityIAPShop"));
         var sound = Make("SoundPlayer");
         Add<AudioSource>(sound);

@@ -10,8 +10,7 @@ public class AdsPolicyTests : GameTest
     /// <summary>The menu once the ads policy has copied the balance.</summary>
     static CustomeInterstitial Policy()
     {
-        Load("menu");
-        Wait(1.1f);
+        StartGame();
         return CustomeInterstitial.instance;
     }
 
@@ -36,6 +35,19 @@ public class AdsPolicyTests : GameTest
         policy.Show();
         Assert.Contains(Shown, Log);
         Assert.Contains("[analytics] InterstitialRequest", Log);
+    }
+
+    [Fact]
+    public void SceneLoadKeepsThePolicyAndItsBlockWindow()
+    {
+        Policy().ADSPercStoryLose = 100;
+        BlockWindowOver();
+        PlayerPrefs.SetInt("ChosenMode", 0);
+        Load("freerun");
+        Touch("DeathZone");
+        Wait(2.1f);
+        Click("GlobalController", "OnCloseRewardWindow_Click");
+        Assert.Contains(Shown, Log);
     }
 
     [Fact]
@@ -82,9 +94,9 @@ public class AdsPolicyTests : GameTest
     [InlineData("no video", false)]
     public void LoseRewardIsOfferedOnlyWhenReady(string situation, bool offered)
     {
+        StartGame();
         PlayerPrefs.SetInt("ChosenMode", 0);
         Load("freerun");
-        Wait(1.1f);
         if (situation == "cooldown over") PlayerPrefs.SetString("RewardTime", DateTime.Now.AddMinutes(-2).ToString());
         if (situation == "cooldown") PlayerPrefs.SetString("RewardTime", DateTime.Now.ToString());
         if (situation == "setting off") CustomeBalance.RewardAbilityAfterLose = false;
@@ -101,9 +113,9 @@ public class AdsPolicyTests : GameTest
     [InlineData(true, false)]
     public void WinWindowOffersTwiceTheRewardOnlyWhenReady(bool recentReward, bool offered)
     {
+        StartGame();
         PlayerPrefs.SetInt("ChosenMode", 0);
         Load("freerun");
-        Wait(1.1f);
         if (recentReward) PlayerPrefs.SetString("RewardTime", DateTime.Now.ToString());
         Touch("Point1");
         Touch("Point2");

@@ -15,8 +15,7 @@ public class BalanceTests : GameTest
         Environment.SetEnvironmentVariable("GCC_CONFIGS", path);
         try
         {
-            Load("menu");
-            Wait(0.1f);
+            StartGame();
         }
         finally
         {

@@ -6,6 +6,7 @@ public class FreerunTests : GameTest
 {
     static void StartMode(int chosenMode)
     {
+        StartGame();
         PlayerPrefs.SetInt("ChosenMode", chosenMode);
         Load("freerun");
     }

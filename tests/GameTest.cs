@@ -6,8 +6,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts each test on a fresh device (no stored values, online, ads loaded) with the example's
-/// scenes, and keeps what the game logs.
+/// Ends the previous test's run and gives each test a fresh device (no stored values, online, ads
+/// loaded); StartGame launches the game as the example does. Keeps what the game logs.
 /// </summary>
 public abstract class GameTest
 {
@@ -15,16 +15,17 @@ public abstract class GameTest
 
     protected GameTest()
     {
+        Host.Quit();
         Console.SetOut(log);
         PlayerPrefs.DeleteAll();
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         AMEvents.Ad.loaded = true;
         Time.timeScale = 1;
-        Scenes.Register();
-        // An empty scene for longer than the plugin's interstitial delay: no earlier ad counts.
-        Load("intro");
+        // No scene for longer than the plugin's interstitial delay: no earlier ad counts.
         Wait(31);
     }
+
+    protected static void StartGame() { Program.Start(); }
 
     protected string Log { get { return log.ToString(); } }
 

@@ -5,19 +5,12 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    /// <summary>The example's start: the first menu loads the balance, the next one uses it.</summary>
-    void StartMenu()
-    {
-        Load("menu");
-        Load("menu");
-    }
-
     static bool Shown(string name) { return Find(name).activeSelf; }
 
     [Fact]
     public void MenuStartSeedsEnergyAndUnlocksLevelOne()
     {
-        StartMenu();
+        StartGame();
         Assert.Equal(10 - 7, PlayerPrefs.GetInt("Energy"));
         Assert.Equal(1, PlayerPrefs.GetInt("level1enabled"));
         Assert.False(Shown("Level1Lock"));
@@ -39,7 +32,7 @@ public class MenuTests : GameTest
         {
             AMConfigsParser.AMBuildParamsInside.payment = "pro";
             AMConfigsParser.AMBuildParamsInside.build_type = "screenshot";
-            StartMenu();
+            StartGame();
         }
         finally
         {
@@ -58,7 +51,7 @@ public class MenuTests : GameTest
     public void LevelButtonShowsNumberDistanceSkullsLockAndFlag()
     {
         PlayerPrefs.SetInt("level2enabled", 1);
-        StartMenu();
+        StartGame();
         Assert.Equal("1", Find("Level1Number").GetComponent<Text>().text);
         Assert.Equal("350M", Find("Level1Distance").GetComponent<Text>().text);
         Assert.True(Shown("Level1Flag"));
@@ -76,7 +69,7 @@ public class MenuTests : GameTest
     [Fact]
     public void OpenLevelSpendsEnergyAndLoadsTheStoryScene()
     {
-        StartMenu();
+        StartGame();
         Click("Main", "ChooseStory");
         Click("Level2", "SelectLevel");
         Assert.Contains("[sound] menu_level_locked", Log);
@@ -97,7 +90,7 @@ public class MenuTests : GameTest
     [InlineData("Bonebreaker", "Level1", "game_ragdoll")]
     public void ModeAndLevelPickTheScene(string mode, string level, string scene)
     {
-        StartMenu();
+        StartGame();
         Click("Main", "OpenLevels");
         LevelSelect.GameMode = mode;
         Click(level, "SelectLevel");
@@ -107,7 +100,7 @@ public class MenuTests : GameTest
     [Fact]
     public void RunnersPlayOnARandomMap()
     {
-        StartMenu();
+        StartGame();
         LevelSelect.GameMode = "Runners";
         Click("Level1", "SelectLevel");
         Assert.Contains(PlayerPrefs.GetString("Map"), new[] { "Street", "Port", "Roof" });
@@ -117,7 +110,7 @@ public class MenuTests : GameTest
     [Fact]
     public void SpentEnergyLocksAndBoughtEnergyIsNeverSpent()
     {
-        StartMenu();
+        StartGame();
         Click("Main", "ChooseStory");
         PlayerPrefs.SetInt("Energy", 10);
         Click("Level1", "SelectLevel");
@@ -133,7 +126,7 @@ public class MenuTests : GameTest
     [Fact]
     public void FirstPlayShowsTheIntroAndLevelButtonsStoreTheLevel()
     {
-        StartMenu();
+        StartGame();
         Click("Main", "Level_12");
         Assert.Equal(12, PlayerPrefs.GetInt("Level"));
         Click("Main", "CustomePlayButtonClick");
@@ -148,7 +141,7 @@ public class MenuTests : GameTest
     [Fact]
     public void DevToolsResetAndOpen()
     {
-        StartMenu();
+        StartGame();
         Click("Main", "OpenLevels");
         Assert.Equal(1, PlayerPrefs.GetInt("level18enabled"));
         Click("Main", "ResetLevels");
@@ -170,7 +163,7 @@ public class MenuTests : GameTest
     [Fact]
     public void ThreeTapsAndTheCheckOpenAllContent()
     {
-        StartMenu();
+        StartGame();
         Click("Main", "Cheat");
         Click("Main", "Cheat");
         Click("Canvas", "OnCheckCheat_Click");

@@ -9,8 +9,7 @@ public class ShopTests : GameTest
     [Fact]
     public void RefusedNoAdsPurchaseRunsBuyFail()
     {
-        Load("menu");
-        Wait(1.1f);
+        StartGame();
         BlockWindowOver();
         Click("Main", "BuyINAPPItemsAds");
         Assert.Contains("[store] purchase of NoAds refused", Log);
@@ -22,7 +21,7 @@ public class ShopTests : GameTest
     [Fact]
     public void ApprovedNoAdsPurchaseTurnsAdsOff()
     {
-        Load("menu");
+        StartGame();
         DDDStoreManager.Instance.Approve("NoAds");
         Click("Main", "BuyINAPPItemsAds");
         Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
@@ -33,7 +32,7 @@ public class ShopTests : GameTest
     [Fact]
     public void NoPurchaseOfflineOrOnceAdFree()
     {
-        Load("menu");
+        StartGame();
         Offline();
         Click("Main", "BuyINAPPItemsAds");
         Click("Main", "BuyINAPPItemsCombo2");
@@ -49,7 +48,7 @@ public class ShopTests : GameTest
     [Fact]
     public void ShopPurchaseAndRestoreAreRefused()
     {
-        Load("menu");
+        StartGame();
         Click("Main", "BuyINAPPItemsCombo2");
         Click("Main", "RestorePur");
         Assert.Contains("[store] purchase of product 0 refused", Log);
@@ -60,6 +59,7 @@ public class ShopTests : GameTest
     [Fact]
     public void CrossPromotionTapAsksTheShop()
     {
+        StartGame();
         Load("freerun");
         AMEvents.Ad.TapCross();
         Assert.Contains("[store] purchase of product 0 refused", Log);
@@ -73,7 +73,7 @@ public class ShopTests : GameTest
     [Fact]
     public void PriceLabelsShowThePriceOnline()
     {
-        Load("menu");
+        StartGame();
         Wait(0.1f);
         Assert.Equal("$1.99", Find("NoAdsPrice").GetComponent<UILabel>().text);
         Assert.False(Find("NoAdsPriceNoNet").GetComponent<UITexture>().enabled);
@@ -91,7 +91,7 @@ public class ShopTests : GameTest
     [Fact]
     public void CanvasPriceWithoutAShopShowsNoNet()
     {
-        Load("menu");
+        StartGame();
         UnityEngine.Object.Destroy(UnityIAPShop.Instance);
         Wait(0.1f);
         Assert.True(Find("NoAdsPriceCanvasNoNet").activeSelf);
@@ -102,7 +102,7 @@ public class ShopTests : GameTest
     public void AddEnergyShowsWhileAVideoIsReady()
     {
         AMEvents.Ad.loaded = false;
-        Load("menu");
+        StartGame();
         var texture = Find("AddEnergy").GetComponent<UITexture>();
         Assert.False(texture.enabled);
         AMEvents.Ad.loaded = true;
@@ -119,7 +119,7 @@ public class ShopTests : GameTest
     [Fact]
     public void StoreLinkOpensTheStorePage()
     {
-        Load("menu");
+        StartGame();
         Click("StoreLink", "ToLink");
         Assert.Contains("[open] https://play.google.com/store/apps/details?id=", Log);
     }

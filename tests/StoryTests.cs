@@ -6,6 +6,7 @@ public class StoryTests : GameTest
     /// <summary>The hero runs into the obstacle and dies.</summary>
     static void RunIntoTheObstacle()
     {
+        StartGame();
         Load("game_Street");
         Wait(3);
     }
@@ -42,10 +43,12 @@ public class StoryTests : GameTest
     [Fact]
     public void TestRewardModeContinuesAfterAnInterstitial()
     {
+        StartGame();
         LevelSelect.TestRewardMode = true;
         try
         {
-            RunIntoTheObstacle();
+            Load("game_Street");
+            Wait(3);
             BlockWindowOver();
             Click("LifeForVideo", "PLayReward");
             Assert.Contains("[ad] interstitial plays", Log);
@@ -77,6 +80,7 @@ public class StoryTests : GameTest
     [Fact]
     public void MeshFlickersOnlyNearTheHero()
     {
+        StartGame();
         Load("game_Street");
         var hero = Find("Hero");
         hero.GetComponent<move>().enabled = false;
@@ -96,6 +100,7 @@ public class StoryTests : GameTest
     [Fact]
     public void LightsBlinkInBothOrders()
     {
+        StartGame();
         Load("game_Street");
         Wait(0.6f);
         Assert.False(Shown("Lamp"));
@@ -108,6 +113,7 @@ public class StoryTests : GameTest
     [Fact]
     public void LowHidesTheFloorWhileSomethingStaysAndMoveRuns()
     {
+        StartGame();
         Load("game_Street");
         Wait(1);
         Assert.InRange(Find("Hero").transform.position.z, 4.9f, 5.1f);

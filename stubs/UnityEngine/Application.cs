@@ -12,8 +12,8 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Console.WriteLine("[open] " + url); }
 
-        /// <summary>At the end of the frame, destroys the current scene's objects and builds the
-        /// scene the host registered under that name.</summary>
+        /// <summary>At the end of the frame, destroys the current scene's objects, but those kept
+        /// with DontDestroyOnLoad, and builds the scene the host registered under that name.</summary>
         public static void LoadLevel(string name) { Host.Load(name); }
     }
 }

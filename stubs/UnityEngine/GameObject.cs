@@ -8,6 +8,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool inScene;
+        internal bool keepOnLoad;
         bool active = true;
 
         public string tag = "Untagged";

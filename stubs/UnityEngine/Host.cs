@@ -61,9 +61,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>OnApplicationQuit to every object, then, as Unity does on quitting, every
+        /// object is destroyed, those kept across loads too.</summary>
         public static void Quit()
         {
             foreach (var script in scripts.Where(s => s.awoken).ToList()) Call(script, "OnApplicationQuit");
+            foreach (var root in objects.Where(o => o.transform.parent == null).ToList()) Destroy(root);
         }
 
         static void Frame()
@@ -142,7 +145,7 @@ namespace UnityEngine
                 Debug.LogError("Scene '" + scene + "' couldn't be loaded: it is not registered.");
                 return;
             }
-            foreach (var root in objects.Where(o => o.transform.parent == null).ToList()) Destroy(root);
+            foreach (var root in objects.Where(o => o.transform.parent == null && !o.keepOnLoad).ToList()) Destroy(root);
             Application.loadedLevelName = scene;
             Console.WriteLine("[scene] " + scene);
             int first = objects.Count;

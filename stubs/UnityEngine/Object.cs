@@ -35,6 +35,9 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Host.Destroy(obj); }
 
+        /// <summary>Keeps the target's object (a root) alive and awake across scene loads.</summary>
+        public static void DontDestroyOnLoad(Object target) { (target as GameObject ?? ((Component)target).gameObject).keepOnLoad = true; }
+
         /// <summary>Copies the original's object with its children and its components' field
         /// values; references inside the copied tree point at the copies.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
