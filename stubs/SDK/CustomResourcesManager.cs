@@ -1,5 +1,6 @@
-// Stand-in for the publisher SDK's CustomResourcesManager: the plugin's object in the scene. The
-// plugin has started once its object has woken; isInitPlugin calls back then.
+// Stand-in for the publisher SDK's CustomResourcesManager: the plugin's object, in the game's first
+// scene and kept across scene loads. The plugin has started once its object has woken;
+// isInitPlugin calls back then.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -24,6 +25,7 @@ namespace CustomCode
         void Awake()
         {
             current = this;
+            DontDestroyOnLoad(gameObject);
             pluginStarted = true;
             foreach (var callback in waiting.ToArray()) callback();
             waiting.Clear();
