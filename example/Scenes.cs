@@ -155,6 +155,7 @@ public static class Scenes
         controller.winWindow = Make("WinWindow", active: false);
         Add<WinPanel>(controller.winWindow).reward2xButton = Make("Reward2x", controller.winWindow, false);
         controller.rateUsWindow = Make("RateUsWindow", active: false);
+        Add<link>(Make("RateButton", controller.rateUsWindow));
         Add<BonusControllerFR>(Make("BonusController"));
 
         Serialized(free, "UICheckpointsPanel", Make("CheckpointsPanel"));
@@ -210,6 +211,7 @@ public static class Scenes
         Fade<Text>(free.scoreAnimation, 1, 0);
         Add<ScoreAnimation>(free.scoreAnimation);
         free.checkpointsForRespawn = Make("CheckpointsForRespawn", active: false);
+        for (int i = 0; i < 3; i++) Make("Respawn" + i, free.checkpointsForRespawn, tag: "Respawn", z: 10 + 40 * i);
 
         Make("StartCheckPoint");
         Make("Camera", Make("EndPoint", z: 200));

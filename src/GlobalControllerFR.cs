@@ -113,6 +113,17 @@ public class GlobalControllerFR : MonoBehaviour
         CloseRateUsCheck();
     }
 
+    /// <summary>
+    /// The rate button: remembers the rating, opens the store page through the button's link and
+    /// closes the window.
+    /// </summary>
+    public void OnRateUs_Click()
+    {
+        PlayerPrefsHelper.SetInt("RateUs", 1);
+        rateUsWindow.GetComponentInChildren<link>().ToLink();
+        OnCloseRateUs_Click();
+    }
+
     void OpenRateUs()
     {
         rateUsWindow.SetActive(true);

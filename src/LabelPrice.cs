@@ -42,6 +42,7 @@ public class LabelPrice : MonoBehaviour {
 			if (Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork ||
 				Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork) {
 				noNet.enabled = false;
+				gameObject.GetComponent<UILabel>().enabled = true;
 				gameObject.GetComponent<UILabel> ().text = UnityIAPShop.Instance.GetNonConsumableData (iapNumber).metadata.localizedPriceString;
 				if (stroke) {
 					stroke.enabled = true;
@@ -59,6 +60,7 @@ public class LabelPrice : MonoBehaviour {
 			if (Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork ||
 				Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork) {
 				noNet.enabled = false;
+				gameObject.GetComponent<UILabel>().enabled = true;
 				gameObject.GetComponent<UILabel> ().text = UnityIAPShop.Instance.GetNonConsumableData (iapNumber).metadata.localizedPriceString;
 				if (stroke) {
 					stroke.enabled = true;

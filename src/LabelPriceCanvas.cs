@@ -65,16 +65,16 @@ public class LabelPriceCanvas : MonoBehaviour {
 		if (Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork ||
 			Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork) {
 			noNet.SetActive(false);
-			price.gameObject.SetActive(true);
+			price.enabled = true;
 			price.text = UnityIAPShop.Instance.GetNonConsumableData (iapNumber).metadata.localizedPriceString;
 		}
 		else {
 			noNet.SetActive(true);
-			price.gameObject.SetActive(false);
+			price.enabled = false;
 		}
 	} else {
 			noNet.SetActive(true);
-			price.gameObject.SetActive(false);
+			price.enabled = false;
 		}
 	}
 }

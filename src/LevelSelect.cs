@@ -102,11 +102,16 @@ public class LevelSelect : MonoBehaviour
         UnSubscribe();
     }
 
-    void Subscribe() { CanvasController.CheckCheat += TestCheat; }
+    void Subscribe()
+    {
+        CanvasController.CheckCheat += TestCheat;
+        UnityIAPShop.BuyInapp += UnityIAPShop_BuyInapp;
+    }
 
     void UnSubscribe()
     {
         CanvasController.CheckCheat -= TestCheat;
+        UnityIAPShop.BuyInapp -= UnityIAPShop_BuyInapp;
     }
 
     public void Play_EnergyCheck()
@@ -408,6 +413,12 @@ public class LevelSelect : MonoBehaviour
 
     public void ShowMap()
     {
+    }
+
+    void UnityIAPShop_BuyInapp(int id)
+    {
+        if (id == 0)
+            BuyINAPPAds();
     }
 
     public void BuyINAPPAds()

@@ -86,6 +86,28 @@ public class FreerunTests : GameTest
     }
 
     [Fact]
+    public void RatingIsAskedUntilThePlayerRates()
+    {
+        StartMode(0);
+        Touch("Point1");
+        Touch("Point2");
+        Touch("Point3");
+        Wait(1.1f);
+        Click("GlobalController", "OnRateUs_Click");
+        Assert.Contains("[open] https://play.google.com/", Log);
+        Assert.Equal(1, PlayerPrefs.GetInt("RateUs"));
+        Assert.False(Shown("RateUsWindow"));
+
+        Load("freerun");
+        Touch("Point1");
+        Touch("Point2");
+        Touch("Point3");
+        Wait(1.1f);
+        Assert.True(Shown("WinWindow"));
+        Assert.False(Shown("RateUsWindow"));
+    }
+
+    [Fact]
     public void DeathWithTimeLeftKeepsTheTime()
     {
         StartMode(2);
@@ -95,6 +117,7 @@ public class FreerunTests : GameTest
         Click("GlobalController", "OnPlayReward_Click");
         Wait(0.1f);
         Assert.Equal("00:53", Text("Timer"));
+        Assert.Equal(Find("Respawn0").transform.position, GameObject.FindWithTag("Player").transform.position);
         Assert.Contains("[analytics] Freerun_Death_RewardFinish Checkpoints_for_combo_mode", Log);
     }
 

@@ -30,6 +30,17 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void CompletedShopPurchaseInTheMenuTurnsAdsOff()
+    {
+        StartGame();
+        Click("Main", "BuyINAPPItemsCombo2");
+        UnityIAPShop.Instance.CompletePurchase(0);
+        Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
+        Assert.True(AMEvents.Ad.Banner.IsAdDisabled());
+        Assert.Contains("[sound] menu_buy", Log);
+    }
+
+    [Fact]
     public void NoPurchaseOfflineOrOnceAdFree()
     {
         StartGame();
@@ -85,7 +96,13 @@ public class ShopTests : GameTest
         Assert.True(Find("NoAdsPriceNoNet").GetComponent<UITexture>().enabled);
         Assert.False(Find("NoAdsPrice").GetComponent<UILabel>().enabled);
         Assert.True(Find("NoAdsPriceCanvasNoNet").activeSelf);
-        Assert.False(Find("NoAdsPriceCanvas").activeSelf);
+        Assert.False(Find("NoAdsPriceCanvas").GetComponent<Text>().enabled);
+
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Wait(0.1f);
+        Assert.True(Find("NoAdsPrice").GetComponent<UILabel>().enabled);
+        Assert.True(Find("NoAdsPriceCanvas").GetComponent<Text>().enabled);
+        Assert.False(Find("NoAdsPriceCanvasNoNet").activeSelf);
     }
 
     [Fact]
@@ -95,7 +112,7 @@ public class ShopTests : GameTest
         UnityEngine.Object.Destroy(UnityIAPShop.Instance);
         Wait(0.1f);
         Assert.True(Find("NoAdsPriceCanvasNoNet").activeSelf);
-        Assert.False(Find("NoAdsPriceCanvas").activeSelf);
+        Assert.False(Find("NoAdsPriceCanvas").GetComponent<Text>().enabled);
     }
 
     [Fact]

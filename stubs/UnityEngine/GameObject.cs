@@ -84,6 +84,8 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag) { return Host.Live().FirstOrDefault(o => o.tag == tag); }
 
+        public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.Live().Where(o => o.tag == tag).ToArray(); }
+
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
         internal GameObject CopyTree(Transform parent, Dictionary<Object, Object> map)
