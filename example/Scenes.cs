@@ -200,6 +200,7 @@ public static class Scenes
         free.scoreTempText = Fade<Text>(Make("ScoreTemp"), 1, 0);
         free.checkpointText = Add<Text>(Make("CheckpointText"));
         free.RoundLabel = Fade<Text>(Make("RoundLabel", active: false), 0, 1);
+        free.RoundLabel.GetComponent<TweenAlphaCanvas>().enabled = true;
         free.textTimeBonus = Fade<Text>(Make("TimeBonus", active: false), 1, 0);
         free.whiteScreen = Make("WhiteScreen");
         Fade<Image>(free.whiteScreen, 1, 0);

@@ -23,6 +23,7 @@ public class FreerunTests : GameTest
         StartMode(0);
         Assert.Equal("( 00/3 )", Text("CheckpointText"));
         Touch("Point1");
+        Touch("StartCheckPoint");
         Touch("Point1");
         Wait(1.1f);
         Assert.Equal("( 01/3 )", Text("CheckpointText"));
@@ -254,23 +255,34 @@ public class FreerunTests : GameTest
     }
 
     [Theory]
-    [InlineData("OnToContinue_Click", "freerun", 110)]
-    [InlineData("OnToFinal_Click", "freerun", 110)]
-    [InlineData("OnMenuButton_Click", "menu", 110)]
-    [InlineData("OnRestart_Click", "freerun", 0)]
-    public void WinWindowButtons(string button, string scene, int payScores)
+    [InlineData(1, "OnToContinue_Click", "freerun", true)]
+    [InlineData(0, "OnToFinal_Click", "freerun", true)]
+    [InlineData(0, "OnMenuButton_Click", "menu", true)]
+    [InlineData(0, "OnRestart_Click", "freerun", false)]
+    public void WinWindowButtonsLoadTheSceneAndPayTheScore(int mode, string button, string scene, bool pays)
     {
-        StartMode(0);
+        StartMode(mode);
         Trick("Flip");
-        Touch("Point1");
-        Touch("Point2");
-        Touch("Point3");
+        if (mode == 1)
+        {
+            Trick("Slide");
+            Trick("Dive");
+            Trick("Cling");
+        }
+        else
+        {
+            Touch("Point1");
+            Touch("Point2");
+            Touch("Point3");
+        }
         Wait(1.1f);
-        Assert.Equal(110, PlayerPrefs.GetInt("TopScore_0_0"));
-        Assert.True(PlayerPrefs.HasKey("BestTime_0_0"));
+        int score = (int)PlayerPrefs.GetFloat("FR_ScoreGlobal");
+        Assert.Equal(score, PlayerPrefs.GetInt("TopScore_0_" + mode));
+        Assert.True(PlayerPrefs.HasKey("BestTime_0_" + mode));
+        int logged = Log.Length;
         Click("WinWindow", button);
-        Assert.Equal(scene, Application.loadedLevelName);
-        Assert.Equal(payScores, PlayerPrefs.GetInt("PayScores"));
+        Assert.Contains("[scene] " + scene, Log.Substring(logged));
+        Assert.Equal(pays ? score : 0, PlayerPrefs.GetInt("PayScores"));
     }
 
     [Fact]

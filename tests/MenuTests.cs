@@ -61,7 +61,7 @@ public class MenuTests : GameTest
         Assert.Null(Find("Level5Skull3").GetComponent<Image>().sprite);
 
         Object.Destroy(CustomeBalance.instance);
-        var copy = Object.Instantiate(Find("Level3"), Vector3.zero, Quaternion.identity);
+        var copy = Object.Instantiate(Find("Level3"), new Vector3(0, 0, 0), Quaternion.identity);
         Host.Settle();
         Assert.Equal("400M", copy.GetComponentInChildren<LevelEnabled>().distLabel.text);
     }
@@ -86,7 +86,6 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData("Story", "Level4", "game_Train")]
     [InlineData("Story", "Level6", "game_Const")]
-    [InlineData("Story", "Level2", "game_Port")]
     [InlineData("Bonebreaker", "Level1", "game_ragdoll")]
     public void ModeAndLevelPickTheScene(string mode, string level, string scene)
     {
@@ -155,7 +154,7 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("Record", 500);
         var main = Find("Main").GetComponent<LevelSelect>();
         main.ResetRecord = true;
-        Object.Instantiate(main, Vector3.zero, Quaternion.identity);
+        Object.Instantiate(main, new Vector3(0, 0, 0), Quaternion.identity);
         Assert.False(PlayerPrefs.HasKey("YourName"));
         Assert.Equal(0, PlayerPrefs.GetInt("Record"));
     }

@@ -34,7 +34,7 @@ public class ShopTests : GameTest
     {
         StartGame();
         Click("Main", "BuyINAPPItemsCombo2");
-        UnityIAPShop.Instance.CompletePurchase(0);
+        UnityIAPShop.CompletePurchase(0);
         Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
         Assert.True(AMEvents.Ad.Banner.IsAdDisabled());
         Assert.Contains("[sound] menu_buy", Log);
@@ -76,7 +76,7 @@ public class ShopTests : GameTest
         Assert.Contains("[store] purchase of product 0 refused", Log);
         Assert.Contains("[analytics] inapp_start 0", Log);
 
-        UnityIAPShop.Instance.CompletePurchase(0);
+        UnityIAPShop.CompletePurchase(0);
         Assert.Equal(1, PlayerPrefs.GetInt("NoAds"));
         Assert.Contains("[analytics] inapp_success 0", Log);
     }

@@ -21,6 +21,7 @@ public class StoryTests : GameTest
         Assert.True(Shown("BlackBackground"));
         Assert.False(Shown("Interface"));
         int hearts = GAME_CONTROLLER.heartCount;
+        Find("Buttons").SetActive(false);
 
         Click("LifeForVideo", "PLayReward");
         Assert.Equal(0f, MusicPlayer.Instance.Volume);

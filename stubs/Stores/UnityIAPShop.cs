@@ -1,5 +1,5 @@
 // Stand-in for the game's Unity IAP shop. There is no store here: every purchase is refused.
-// Only a test's own CompletePurchase call makes one.
+// Only a test's own call of the static CompletePurchase makes one; no button can reach it.
 using System;
 using UnityEngine;
 
@@ -16,7 +16,7 @@ public class UnityIAPShop : MonoBehaviour
 
     public void BuyNonConsumable(int id) { Console.WriteLine("[store] purchase of product " + id + " refused: no store"); }
 
-    public void CompletePurchase(int id) { BuyInapp?.Invoke(id); }
+    public static void CompletePurchase(int id) { BuyInapp?.Invoke(id); }
 
     public Product GetNonConsumableData(int id) { return new Product(new ProductMetadata(prices[id])); }
 }

@@ -3,15 +3,13 @@ namespace UnityEngine
 {
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
         internal override (Vector3 min, Vector3 max) Bounds()
         {
-            var middle = transform.position + Vector3.Scale(center, transform.localScale);
             var scaled = Vector3.Scale(size, transform.localScale) * 0.5f;
             var half = new Vector3(System.Math.Abs(scaled.x), System.Math.Abs(scaled.y), System.Math.Abs(scaled.z));
-            return (middle - half, middle + half);
+            return (transform.position - half, transform.position + half);
         }
     }
 }

@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public struct Color32
     {
-        public byte r, g, b, a;
     }
 }

@@ -71,11 +71,12 @@ namespace UnityEngine
         public bool CompareTag(string value) { return tag == value; }
 
         /// <summary>Calls the named method on every script of this object; a string argument is
-        /// converted to the method's parameter type.</summary>
+        /// converted to the method's parameter type. An inactive object receives nothing.</summary>
         public void SendMessage(string methodName, object value = null)
         {
             bool received = false;
-            foreach (var behaviour in components.OfType<MonoBehaviour>().ToList())
+            if (activeInHierarchy)
+                foreach (var behaviour in components.OfType<MonoBehaviour>().ToList())
                 received |= Host.Call(behaviour, methodName, value == null ? new object[0] : new[] { value });
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
