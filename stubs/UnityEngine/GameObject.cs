@@ -77,7 +77,7 @@ namespace UnityEngine
             bool received = false;
             if (activeInHierarchy)
                 foreach (var behaviour in components.OfType<MonoBehaviour>().ToList())
-                received |= Host.Call(behaviour, methodName, value == null ? new object[0] : new[] { value });
+                    received |= Host.Call(behaviour, methodName, value == null ? new object[0] : new[] { value });
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
