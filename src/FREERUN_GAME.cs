@@ -232,7 +232,7 @@ public class FREERUN_GAME : MonoBehaviour
             case FRGameMode.CheckpointsForOneCombo:
                 PlayerPrefsHelper.SetInt("FR_ModeCheckpointForOneCombo_Round", 1);
                 NVisualLogger.Log("Round = 1 on OnApplicationQuit");
-                CustomeAnality.OnFreerunChecpointsForOneComboExit(PlayerPrefsHelper.GetInt("FR_CheckpointCurrent"));
+                CustomeAnality.OnFreerunChecpointsForOneComboExit(PlayerPrefsHelper.GetInt("FR_ModeCheckpointForOneCombo_CheckpointCurrent"));
                 break;
             case FRGameMode.RunWithBot:
                 CustomeAnality.OnFreerunRunWithBotExit();
@@ -756,7 +756,7 @@ public class FREERUN_GAME : MonoBehaviour
     }
     void LoseSound()
     {
-        switch (UnityEngine.Random.Range(0, 4))
+        switch (UnityEngine.Random.Range(0, 5))
         {
             case 0:
                 SoundPlayer.Instance.Play("i_dare_you2", 1f);
@@ -797,9 +797,9 @@ public class FREERUN_GAME : MonoBehaviour
                 CustomeAnality.freerun_checkpoint_for_combo_end(PlayerPrefsHelper.GetInt("FR_CheckpointCurrent"));
                 break;
             case FRGameMode.CheckpointsForOneCombo:
+                CustomeAnality.freerun_checkpoint_for_one_combo_end(PlayerPrefsHelper.GetInt("FR_ModeCheckpointForOneCombo_Round"));
                 PlayerPrefsHelper.SetInt("FR_ModeCheckpointForOneCombo_Round", 1);
                 NVisualLogger.Log("Round = 1 on Lose()");
-                CustomeAnality.freerun_checkpoint_for_one_combo_end(PlayerPrefsHelper.GetInt("FR_ModeCheckpointForOneCombo_Round"));
                 break;
             case FRGameMode.RunWithBot:
                 CustomeAnality.run_with_bot_lose();
@@ -944,7 +944,7 @@ public class FREERUN_GAME : MonoBehaviour
     {
         if (gameMode == FRGameMode.ForScores)
         {
-            if (PlayerPrefsHelper.GetFloat("FR_ScoreGlobal") >= PlayerPrefsHelper.GetInt("FR_ScoresMode_ScoresForWin"))
+            if (PlayerPrefsHelper.GetFloat("FR_ScoreGlobal") >= PlayerPrefsHelper.GetInt("FR_ScoresMode_ScoresForWin") && !IsInvoking("Win"))
             {
                 ActiveWin();
                 PlayerPrefsHelper.SetInt("FR_ScoresMode_Loc_"+PlayerPrefsHelper.GetInt("ChosenLocation") + "_Round",
@@ -1554,7 +1554,7 @@ public class FREERUN_GAME : MonoBehaviour
             if (PlayerPrefsHelper.GetInt("FR_CheckpointComboMode_timeDown") > 0)
             {
                 ViewTimeBonus(_isActive, PlayerPrefsHelper.GetInt("FR_CheckpointComboMode_timeDown"));
-                currentTime = currentTime - PlayerPrefsHelper.GetInt("FR_CheckpointComboMode_timeDown");
+                currentTime = Math.Max(0, currentTime - PlayerPrefsHelper.GetInt("FR_CheckpointComboMode_timeDown"));
             }
         }
         // This runs for both branches, so a penalty that takes the clock to 0 or below opens the
@@ -1638,7 +1638,7 @@ public class FREERUN_GAME : MonoBehaviour
             case FRGameMode.CheckpointsForOneCombo:
                 PlayerPrefsHelper.SetInt("FR_ModeCheckpointForOneCombo_Round", 1);
                 NVisualLogger.Log("Round = 1 on OnMenuButton_Click");
-                CustomeAnality.OnFreerunChecpointsForOneComboExit(PlayerPrefsHelper.GetInt("FR_CheckpointCurrent"));
+                CustomeAnality.OnFreerunChecpointsForOneComboExit(PlayerPrefsHelper.GetInt("FR_ModeCheckpointForOneCombo_CheckpointCurrent"));
                 break;
             case FRGameMode.RunWithBot:
                 CustomeAnality.OnFreerunRunWithBotExit();
@@ -1695,7 +1695,8 @@ public class FREERUN_GAME : MonoBehaviour
         timeStart = System.DateTime.Now;
     }
     /// <summary>
-    /// Stores wall-clock seconds from Start to the win, including time spent paused.
+    /// Stores wall-clock seconds from Start to the win, including time spent paused, when they beat
+    /// the stored best.
     /// </summary>
     void Freerun_PlayTime()
     {
@@ -1703,7 +1704,8 @@ public class FREERUN_GAME : MonoBehaviour
         int idMode = PlayerPrefsHelper.GetInt("ChosenMode");
 
         var currentTime = (int)(System.DateTime.Now - timeStart).TotalSeconds;
-        PlayerPrefsHelper.SetInt("BestTime_" + idLocation + "_" + idMode, currentTime);
+        if (currentTime < PlayerPrefsHelper.GetInt("BestTime_" + idLocation + "_" + idMode, int.MaxValue))
+            PlayerPrefsHelper.SetInt("BestTime_" + idLocation + "_" + idMode, currentTime);
     }
 
     /// <summary>

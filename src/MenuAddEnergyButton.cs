@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the add-energy texture only while a rewarded video is ready.
+/// Shows the add-energy texture, and lets its collider take taps, only while a rewarded video is ready.
 /// </summary>
 public class MenuAddEnergyButton : MonoBehaviour
 {
@@ -34,14 +34,16 @@ public class MenuAddEnergyButton : MonoBehaviour
         if (AMEvents.Ad.RewardedVideo.IsReady())
         {
             button.enabled = true;
+            buttonCollider.enabled = true;
         }
         else
         {
             button.enabled = false;
+            buttonCollider.enabled = false;
         }
     }
 
-    void SetButtonActive() { button.enabled = true; }
+    void SetButtonActive() { button.enabled = true; buttonCollider.enabled = true; }
 
 
     void Subscribe()
@@ -62,7 +64,15 @@ public class MenuAddEnergyButton : MonoBehaviour
         UnSubscribe();
     }
 
-    void OnDisabled()
+    void OnEnable()
+    {
+        if (!IsInvoking("CheckButton"))
+        {
+            InvokeRepeating("CheckButton", 0.0f, 1.0f);
+        }
+    }
+
+    void OnDisable()
     {
         if (IsInvoking("CheckButton"))
         {

@@ -14,7 +14,8 @@ public class MeshFlicker : MonoBehaviour {
         // Flickering happens only within 2 units of the hero along z, comparing z alone.
         if(Mathf.Abs(transform.position.z - GAME_CONTROLLER.HeroTransform.position.z) < 2f )
         {
-            Flicker();
+            if (!IsInvoking("MeshOff"))
+                Flicker();
         }
         else
         {

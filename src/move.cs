@@ -19,6 +19,6 @@ public class move : MonoBehaviour
     {
         // Moves 0.1 units per physics step. At the default 0.02 s step that is about 5 units per
         // second.
-        _transform.Translate(_transform.forward * speed);
+        _transform.Translate(Vector3.forward * speed);
     }
 }

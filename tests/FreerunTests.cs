@@ -46,6 +46,7 @@ public class FreerunTests : GameTest
         Trick("Slide");
         Trick("Dive");
         Trick("Cling");
+        Trick("Flip");
         Wait(1.1f);
         Assert.True(Shown("RateUsWindow"));
         Assert.Equal(1, PlayerPrefs.GetInt("FR_ScoresMode_Loc_0_Round"));

@@ -118,6 +118,9 @@ public class StoryTests : GameTest
         Load("game_Street");
         Wait(1);
         Assert.InRange(Find("Hero").transform.position.z, 4.9f, 5.1f);
+        Find("Hero").transform.rotation = new Quaternion(0, 0.7071068f, 0, 0.7071068f);
+        Wait(1);
+        Assert.InRange(Find("Hero").transform.position.x, 4.9f, 5.1f);
         Find("Hero").GetComponent<move>().enabled = false;
         Touch("LowZone");
         Assert.True(Shown("c_low"));
