@@ -351,9 +351,6 @@ public class CustomeInterstitial : MonoBehaviour
     bool isBlockTimeBetweenRewardAndInterstitialOver()
     {
         DateTime startTime = Convert.ToDateTime(PlayerPrefsHelper.GetString("StartBlockTimeBetweenRewardAndInterstitial", string.Empty));
-        DateTime endTime = DateTime.Now;
-        TimeSpan difference = endTime.Subtract(startTime);
-
         // The cast truncates, and the comparison is strict. With a window of 45, it becomes true
         // only after 46 whole seconds.
         long seconds = (long)DateTime.Now.Subtract(startTime).TotalSeconds;

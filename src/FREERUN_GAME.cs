@@ -256,7 +256,7 @@ public class FREERUN_GAME : MonoBehaviour
     /// </summary>
     void Subscribe()
     {
-        UnityIAPShop.BuyInapp += UnityIAPShopSecond_BuyInapp;
+        UnityIAPShop.BuyInapp += UnityIAPShop_BuyInapp;
         AMEvents.Ad.RewardedVideo.Success += SuccessReward;
         AMEvents.Ad.CrossClicked += BuyAds;
         AMEvents.Ad.Interstitial.Impression += CustomePause;
@@ -286,7 +286,7 @@ public class FREERUN_GAME : MonoBehaviour
     }
     void UnSubscribe()
     {
-        UnityIAPShop.BuyInapp -= UnityIAPShopSecond_BuyInapp;
+        UnityIAPShop.BuyInapp -= UnityIAPShop_BuyInapp;
         AMEvents.Ad.RewardedVideo.Success -= SuccessReward;
         AMEvents.Ad.CrossClicked -= BuyAds;
         AMEvents.Ad.Interstitial.Impression -= CustomePause;
@@ -334,7 +334,7 @@ public class FREERUN_GAME : MonoBehaviour
             CustomeAnality.inapp_start(0);
         }
     }
-    void UnityIAPShopSecond_BuyInapp(int id)
+    void UnityIAPShop_BuyInapp(int id)
     {
         if (id == 0)
             BuyINAPPAds();
@@ -483,7 +483,8 @@ public class FREERUN_GAME : MonoBehaviour
         {
             gameMode = FRGameMode.FindCheckPoints;
             PlayerPrefsHelper.SetBool("ChosenMode_" + PlayerPrefsHelper.GetInt("ChosenMode") +
-                "_FirstStart", true); PlayerPrefsHelper.SetFloat("FR_ScoreGlobal", 0f);
+                "_FirstStart", true);
+            PlayerPrefsHelper.SetFloat("FR_ScoreGlobal", 0f);
             scoreText.text = string.Empty + PlayerPrefsHelper.GetFloat("FR_ScoreGlobal");
             startWindows[0].SetActive(true);
             PointsForWin_FindCheckPointsMode.SetActive(true);
@@ -658,7 +659,7 @@ public class FREERUN_GAME : MonoBehaviour
             Characters[PlayerPrefsHelper.GetInt("ChosenCharacter")],
             startPoint.position,
             startPoint.rotation
-        ) as Transform;
+        );
     }
     /// <summary>
     /// The player is resurrected first if dead, so the win or lose pose plays on a live character.
@@ -1125,7 +1126,7 @@ public class FREERUN_GAME : MonoBehaviour
                 PlayerPrefsHelper.SetInt("ExperienceForWinCommon", PlayerPrefsHelper.GetInt("ExperienceForWin_ForFindCheckpointsMode") * (PlayerPrefsHelper.GetInt("ChosenLocation")+1));
                 break;
             case FRGameMode.ForScores:
-                CustomeAnality.freerun_game_of_glasses_win(PlayerPrefsHelper.GetInt("FR_ScoresMode_Loc_" + PlayerPrefsHelper.GetInt("ChosenLocation") + "_Round"), this.currentTime);
+                CustomeAnality.freerun_game_of_glasses_win(PlayerPrefsHelper.GetInt("FR_ScoresMode_Loc_" + PlayerPrefsHelper.GetInt("ChosenLocation") + "_Round"), currentTime);
                 if (PlayerPrefsHelper.GetInt("Win_ForScores") == 0)
                 {
                     WinModes(FRGameMode.ForScores);
@@ -1684,7 +1685,8 @@ public class FREERUN_GAME : MonoBehaviour
     {
         int idLocation = PlayerPrefsHelper.GetInt("ChosenLocation");
         int idMode = PlayerPrefsHelper.GetInt("ChosenMode");
-        int score = (int)PlayerPrefsHelper.GetFloat("FR_ScoreGlobal"); if (PlayerPrefsHelper.GetInt("TopScore_" + idLocation + "_" + idMode) < score)
+        int score = (int)PlayerPrefsHelper.GetFloat("FR_ScoreGlobal");
+        if (PlayerPrefsHelper.GetInt("TopScore_" + idLocation + "_" + idMode) < score)
         {
             PlayerPrefsHelper.SetInt("TopScore_" + idLocation + "_" + idMode, score);
         }
